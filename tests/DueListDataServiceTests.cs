@@ -16,9 +16,9 @@ namespace LICAgentOrganizer.Core.Tests
             Assert.True(Service.CreateDatabase());
         }
 
-        private static DueList Due(string AmountLendedTo, string MobileNo, decimal AmountLended = 1500.75m)
+        private static DueList Due(string AmountLendedTo, string MobileNo)
         {
-            return new DueList { AmountLended = AmountLended, AmountLendedTo = AmountLendedTo, Purpose = "Premium paid", MobileNo = MobileNo };
+            return new DueList { AmountLended = 1500.75m, AmountLendedTo = AmountLendedTo, Purpose = "Premium paid", MobileNo = MobileNo };
         }
 
         private string[] Names(List<DueList> dues)
