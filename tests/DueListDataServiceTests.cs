@@ -37,6 +37,15 @@ namespace LICAgentOrganizer.Core.Tests
         }
 
         [Fact]
+        public void ServiceOnAnotherFileLeavesThisOneInPlace()
+        {
+            new DueListDataService(DBPath + ".other");
+
+            Assert.True(Service.InsertIntoDueTable(Due("Suresh", "9988776655")));
+            Assert.Equal(new[] { "Suresh" }, Names(Service.GetAllDues()));
+        }
+
+        [Fact]
         public void InsertedDueReadsBackEveryField()
         {
             var due = Due("Suresh", "9988776655");

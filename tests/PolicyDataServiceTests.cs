@@ -40,6 +40,15 @@ namespace LICAgentOrganizer.Core.Tests
         }
 
         [Fact]
+        public void ServiceOnAnotherFileLeavesThisOneInPlace()
+        {
+            new PolicyDataService(DBPath + ".other");
+
+            Assert.True(Service.InsertIntoPolicyTable(Policy("1", "Ravi")));
+            Assert.Equal(new[] { "1" }, Numbers(Service.GetAllPolicies()));
+        }
+
+        [Fact]
         public void InsertedPolicyReadsBackEveryField()
         {
             var policy = Policy("123456", "Ravi Kumar", "9876543210", "March");

@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using Xunit;
 
-// Both services keep their repository in a static field, so no two tests may run at once.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace LICAgentOrganizer.Core.Tests
 {
     /// <summary>

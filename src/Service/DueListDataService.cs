@@ -11,10 +11,9 @@ namespace LICAgentOrganizer.Core.Service
     public class DueListDataService
     {
         /// <summary>
-        /// Static, so each new DueListDataService replaces the repository and database path used by
-        /// every existing instance.
+        /// One per instance, so each DueListDataService keeps to the database path it was built with.
         /// </summary>
-        private static DueListRepository DueListRepo;
+        private DueListRepository DueListRepo;
 
         public DueListDataService(string Filepath)
         {

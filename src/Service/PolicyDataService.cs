@@ -11,10 +11,9 @@ namespace LICAgentOrganizer.Core.Service
     public class PolicyDataService
     {
         /// <summary>
-        /// Static, so constructing a second PolicyDataService points all instances at the newest
-        /// file path.
+        /// One per instance, so each PolicyDataService keeps to the file path it was built with.
         /// </summary>
-        private static PolicyRepository PolicyRepo;
+        private PolicyRepository PolicyRepo;
 
         public PolicyDataService(string FilePath)
         {
